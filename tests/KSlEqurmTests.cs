@@ -30,7 +30,7 @@ namespace KSlEqurmBD.Tests
         private void AbrirServidor()
         {
             host = new ServiceHost(typeof(KSlEqurmWCF));
-            host.AddServiceEndpoint(typeof(ServiceReference.IKSlEqurmWCF), new NetTcpBinding(SecurityMode.None), "net.tcp://localhost:" + puerto + "/KSlEqurmWCF");
+            host.AddServiceEndpoint(typeof(ServiceReference.IKSlEqurmWCF), new NetTcpBinding(SecurityMode.Transport), "net.tcp://localhost:" + puerto + "/KSlEqurmWCF");
             host.Open();
         }
 

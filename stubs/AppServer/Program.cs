@@ -14,7 +14,7 @@ namespace KSlEqurmBD.AppServer
         {
             string direccion = "net.tcp://localhost:" + args[0] + "/KSlEqurmWCF";
             ServiceHost host = new ServiceHost(typeof(KSlEqurmWCF));
-            host.AddServiceEndpoint(typeof(ServiceReference.IKSlEqurmWCF), new NetTcpBinding(SecurityMode.None), direccion);
+            host.AddServiceEndpoint(typeof(ServiceReference.IKSlEqurmWCF), new NetTcpBinding(SecurityMode.Transport), direccion);
             host.Open();
             Console.WriteLine("Escuchando en " + direccion);
             Console.ReadLine();
