@@ -14,7 +14,7 @@ namespace KSlEqurmBD
         /// <summary>
         /// Inicializa cliente
         /// </summary>
-        void Set_Appserver(string valueA, string valueB);
+        void Set_Appserver(string pStServidor, string pStServicio);
 
         /// <summary>
         /// Inicia sesión en el servicio
@@ -110,8 +110,8 @@ namespace KSlEqurmBD
         private object g_data_in;
         private object g_data_out;
         private string g_Txterror;
-        private string g_valueA;
-        private string g_valueB;
+        private string g_servidor;
+        private string g_servicio;
 
         #region AppServer
 
@@ -386,17 +386,17 @@ namespace KSlEqurmBD
         private void InicializaServer()
         {
 
-            Set_Appserver(g_valueA, g_valueB);
+            Set_Appserver(g_servidor, g_servicio);
             if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1)
             {
                 throw new System.Runtime.InteropServices.COMException(g_Txterror);
             }
         }
-        public void Set_Appserver(string valueA, string valueB)
+        public void Set_Appserver(string pStServidor, string pStServicio)
         {
-            g_valueA = valueA;
-            g_valueB = valueB;
-            com = new KactusDiscovery.ServiceWrapper<ServiceReference.IKSlEqurmWCF>(g_valueA, g_valueB).Channel;
+            g_servidor = pStServidor;
+            g_servicio = pStServicio;
+            com = new KactusDiscovery.ServiceWrapper<ServiceReference.IKSlEqurmWCF>(g_servidor, g_servicio).Channel;
         }
         public int ProgramLogin(object p_data_in, out object p_data_out, out string p_txtError)
         {

@@ -13,11 +13,11 @@ namespace KSlEqurmBD.KactusDiscovery
         public T Channel { get; private set; }
 
         /// <summary>
-        /// valueA: servidor y puerto, valueB: nombre del servicio
+        /// Abre el canal hacia net.tcp://servidor/servicio
         /// </summary>
-        public ServiceWrapper(string valueA, string valueB)
+        public ServiceWrapper(string servidor, string servicio)
         {
-            ChannelFactory<T> factory = new ChannelFactory<T>(new NetTcpBinding(SecurityMode.Transport), new EndpointAddress("net.tcp://" + valueA + "/" + valueB));
+            ChannelFactory<T> factory = new ChannelFactory<T>(new NetTcpBinding(SecurityMode.Transport), new EndpointAddress("net.tcp://" + servidor + "/" + servicio));
             Channel = factory.CreateChannel();
         }
     }
