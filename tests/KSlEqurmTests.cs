@@ -9,7 +9,7 @@ using Xunit;
 namespace KSlEqurmBD.Tests
 {
     /// <summary>
-    /// <para>Un trabajo del componente por prueba, contra el servidor de prueba en un puerto propio</para>
+    /// <para>Pruebas del componente contra el servidor de prueba en un puerto propio</para>
     /// </summary>
     public class KSlEqurmTests : IDisposable
     {
